@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RotateCar : MonoBehaviour{
+    public void Update()
+	{
+		
+	}
+	public void Main(){}
+}
