@@ -17,7 +17,7 @@ public class SelectaCarScript : MonoBehaviour{
         {
 			
 			GameObject go = GameObject.Find("CarCenter");
-			for(int i = 0; i == 10; i++)
+			for(int i = 0; i < 10; i++)
 {
     go.transform.position = new Vector3(0,0,i);
  

@@ -43,4 +43,12 @@ public class MenuTests
         Program.Load(scene);
         Assert.Contains("Label (320, 230, 160, 40) This feature is still in\ndevelopment.", GUI.drawn);
     }
+
+    [Fact]
+    public void PreviousCarMovesTheCarCentre()
+    {
+        Program.Load("6");
+        Program.Run("click 70 580");
+        Assert.Equal(new Vector3(0, 0, 9), GameObject.Find("CarCenter").transform.position);
+    }
 }
