@@ -21,8 +21,13 @@ public class Player2 : MonoBehaviour{
 	bool bChangedLane = false;
 	
     /// <summary>
-    /// Unlike Player, this Start does not look up or assign waypoints.
+    /// Looks the waypoints up before Player's Start deactivates them; FindObjectOfType skips
+    /// inactive objects.
     /// </summary>
+    public void Awake(){
+        waypoints = (Transform[]) ((WaypointScript)FindObjectOfType(typeof(WaypointScript))).waypoints;
+    }
+
     public void Start(){
         speed = startSpeed;
         tr = transform;
