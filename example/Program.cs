@@ -33,7 +33,10 @@ public static class Program
         if (name == "race")
             BuildRace();
         else
-            new GameObject(menus[int.Parse(name)].Name).AddComponent(menus[int.Parse(name)]);
+        {
+            Type menu = menus[int.Parse(name)];
+            new GameObject(menu.Name).AddComponent(menu);
+        }
         if (name == "6")
             new GameObject("CarCenter");
         Send("Awake");
