@@ -36,7 +36,7 @@ public class Player : MonoBehaviour{
 
         // FindObjectOfType skips inactive objects, so this lookup must run before Waypoints is
         // deactivated below.
-        waypoints = (Transform[]) ((WaypointScript)FindObjectOfType(typeof(WaypointScript))).waypoints;
+        waypoints = ((WaypointScript)FindObjectOfType(typeof(WaypointScript))).waypoints;
 
         GameObject temp = GameObject.Find("Waypoints");
         temp.SetActiveRecursively(false);

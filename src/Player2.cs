@@ -25,7 +25,7 @@ public class Player2 : MonoBehaviour{
     /// inactive objects.
     /// </summary>
     public void Awake(){
-        waypoints = (Transform[]) ((WaypointScript)FindObjectOfType(typeof(WaypointScript))).waypoints;
+        waypoints = ((WaypointScript)FindObjectOfType(typeof(WaypointScript))).waypoints;
     }
 
     public void Start(){

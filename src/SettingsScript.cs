@@ -12,8 +12,8 @@ public class SettingsScript : MonoBehaviour
 	{
 		// Centres the 180x180 group with integer division. For example, a 1024-wide screen gives x
 		// = 512 - 90 = 422.
-		GUI.BeginGroup(new Rect((float)(Screen.width / 2 - this.rectWidth / 2), (float)(Screen.height / 2 - this.rectHeight / 2), (float)this.rectWidth, (float)this.rectHeight));
-		GUI.Box(new Rect(0f, 0f, (float)this.rectWidth, (float)this.rectHeight), "vSR - Settings Menu");
+		GUI.BeginGroup(new Rect(Screen.width / 2 - rectWidth / 2, Screen.height / 2 - rectHeight / 2, rectWidth, rectHeight));
+		GUI.Box(new Rect(0f, 0f, rectWidth, rectHeight), "vSR - Settings Menu");
 		GUI.Label(new Rect(10f, 20f, 160f, 40f), "This feature is still in\ndevelopment.");
 		if (GUI.Button(new Rect(30f, 150f, 120f, 25f), "Back to Main Menu"))
 		{

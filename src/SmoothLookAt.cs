@@ -32,7 +32,7 @@ public class SmoothLookAt : MonoBehaviour
 	public virtual void Start()
 	{
 		// Freezes physics rotation so the rigidbody does not fight the rotation set in LateUpdate.
-		if ((bool)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.freezeRotation = true;
 		}

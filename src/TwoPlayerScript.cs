@@ -10,8 +10,8 @@ public class TwoPlayerScript : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		GUI.BeginGroup(new Rect((float)(Screen.width / 2 - this.rectWidth / 2), (float)(Screen.height / 2 - this.rectHeight / 2), (float)this.rectWidth, (float)this.rectHeight));
-		GUI.Box(new Rect(0f, 0f, (float)this.rectWidth, (float)this.rectHeight), "vSR - 2 Player Menu");
+		GUI.BeginGroup(new Rect(Screen.width / 2 - rectWidth / 2, Screen.height / 2 - rectHeight / 2, rectWidth, rectHeight));
+		GUI.Box(new Rect(0f, 0f, rectWidth, rectHeight), "vSR - 2 Player Menu");
 		GUI.Label(new Rect(10f, 20f, 160f, 40f), "This feature is still in\ndevelopment.");
 		// The 170-wide button at x 5 leaves 5 on each side of the 180 box.
 		if (GUI.Button(new Rect(5f, 150f, 170f, 25f), "Back to Offline Racing Menu"))

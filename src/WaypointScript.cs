@@ -12,7 +12,7 @@ public class WaypointScript : MonoBehaviour
 		// Unity calls Reset when the component is added or reset in the editor. The first entry,
 		// the object's own Transform, is removed so only child waypoints remain.
 		UnityScript.Lang.Array array = new UnityScript.Lang.Array(new object[] { GetComponentsInChildren(typeof(Transform)) });
-		((System.Collections.CollectionBase)array).RemoveAt(0);
+		array.RemoveAt(0);
 		waypoints = (Transform[])array.ToBuiltin(typeof(Transform));
 	}
 
