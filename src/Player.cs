@@ -38,8 +38,7 @@ public class Player : MonoBehaviour{
         // deactivated below.
         waypoints = ((WaypointScript)FindObjectOfType(typeof(WaypointScript))).waypoints;
 
-        GameObject temp = GameObject.Find("Waypoints");
-        temp.SetActiveRecursively(false);
+        GameObject.Find("Waypoints").SetActiveRecursively(false);
     }
 
     public void FixedUpdate(){
